@@ -49,6 +49,8 @@ public class Arrow : MonoBehaviour
                 }
             }
         }
+        MyGameManager.GetInstance().curLevelTotalNum = MyGameManager.GetInstance().arrowTargets.Count;
+        MyGameManager.GetInstance().targetCount = targets.Length;
 
         // At least one dust object must match, or this index throws.
         target = MyGameManager.GetInstance().arrowTargets[0];

@@ -51,6 +51,7 @@ public class RubbishDetection : MonoBehaviour {
         if (other.tag == "detection")
         {
             isShow = false;
+            MyGameManager.GetInstance().collectRubbishes.Add(gameObject);
             // Stops the pulse and restores the start color so the 2 s fade begins from full color.
             HOTween.Kill(mr.material);
             mr.material.color = _color;

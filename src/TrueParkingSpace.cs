@@ -54,15 +54,15 @@ public class TrueParkingSpace : MonoBehaviour {
 				// True when carAngle is nearer 340 than 20, which means carAngle is 180 or more.
 				if (geiDingAngel >= xxx) {
 					// Stars by deviation: under 5 degrees either side gives 3 stars, and 5 to 12
-					// degrees or 338 to 355 degrees gives 2 stars. bili adds 0.3, 0.2 or 0.1 to
+					// degrees or 348 to 355 degrees gives 2 stars. bili adds 0.3, 0.2 or 0.1 to
 					// the bar.
 					if ((carAngle >= 0 && carAngle < 5) || (carAngle > 355 && carAngle <= 360)) {
 						bili = 0.3f;
 						MyGameManager.GetInstance ().curLevelGainStarNum = 3;
-					} else if ((carAngle >= 5 && carAngle < 12) || (carAngle > 338 && carAngle <= 355)) {
+					} else if ((carAngle >= 5 && carAngle < 12) || (carAngle > 348 && carAngle <= 355)) {
 						bili = 0.2f;
 						MyGameManager.GetInstance ().curLevelGainStarNum = 2;
-					} else if ((carAngle >= 12 && carAngle < 20) || (carAngle > 340 && carAngle <= 338)) {
+					} else if ((carAngle >= 12 && carAngle < 20) || (carAngle > 340 && carAngle <= 348)) {
 						bili = 0.1f;
 						MyGameManager.GetInstance ().curLevelGainStarNum = 1;
 					}
@@ -95,10 +95,10 @@ public class TrueParkingSpace : MonoBehaviour {
 					if ((carAngle >= 0 && carAngle < 5) || (carAngle > 355 && carAngle <= 360)) {
 						bili = 0.3f;
 						MyGameManager.GetInstance ().curLevelGainStarNum = 3;
-					} else if ((carAngle >= 5 && carAngle < 12) || (carAngle > 338 && carAngle <= 355)) {
+					} else if ((carAngle >= 5 && carAngle < 12) || (carAngle > 348 && carAngle <= 355)) {
 						bili = 0.2f;
 						MyGameManager.GetInstance ().curLevelGainStarNum = 2;
-					} else if ((carAngle >= 12 && carAngle < 20) || (carAngle > 340 && carAngle <= 338)) {
+					} else if ((carAngle >= 12 && carAngle < 20) || (carAngle > 340 && carAngle <= 348)) {
 						bili = 0.1f;
 						MyGameManager.GetInstance ().curLevelGainStarNum = 1;
 					}

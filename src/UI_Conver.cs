@@ -1,8 +1,6 @@
 using UnityEngine;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
-using Holoville.HOTween.Core.Easing;
-using Holoville.HOTween.Plugins;
 public class UI_Conver : MonoBehaviour {
 	public GameObject uiSet;
 	public BoxCollider bg;

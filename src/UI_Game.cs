@@ -3,8 +3,6 @@ using System;
 using System.Security.Cryptography;
 using Holoville.HOTween;
 using Holoville.HOTween.Core;
-using Holoville.HOTween.Core.Easing;
-using Holoville.HOTween.Plugins;
 using UnityEngine.UI;
 /// <summary>
 /// In-game HUD and input: turns the gas, brake, gear, steering and view controls into wheel torque,

@@ -8,6 +8,7 @@ public class UI_Load : MonoBehaviour
 
 	private void Start()
 	{
+		ShowZeroDot();
 
 		MyGameManager.GetInstance().ResetGameData();
 		// Levels past 24 are capped before loading, so a curLevel of 30 is loaded as 24.

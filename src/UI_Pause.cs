@@ -20,6 +20,8 @@ public class UI_Pause : MonoBehaviour {
 	void Start()
 	{
 		SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd);
+		Show();
+		ShowStar();
 	}
 	// Update is called once per frame
 	void Update () 

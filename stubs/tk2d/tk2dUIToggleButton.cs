@@ -1,0 +1,21 @@
+// Replacement for 2D Toolkit's tk2dUIToggleButton: an on/off state flipped by its object's tk2dUIItem.
+using UnityEngine;
+
+public class tk2dUIToggleButton : MonoBehaviour
+{
+    public GameObject sendMessageTarget;
+    public string SendMessageOnToggleMethodName;
+    bool isOn;
+
+    public bool IsOn
+    {
+        get { return isOn; }
+        set
+        {
+            if (isOn == value) return;
+            isOn = value;
+            if (sendMessageTarget && !string.IsNullOrEmpty(SendMessageOnToggleMethodName))
+                sendMessageTarget.SendMessage(SendMessageOnToggleMethodName, this);
+        }
+    }
+}
