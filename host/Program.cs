@@ -55,20 +55,12 @@ public static class Program
         switch (a[0])
         {
             case "tap":
-                var item = g.GetComponent<tk2dUIItem>();
-                var button = g.GetComponent<tk2dButton>();
-                if (item != null) { item.Press(); Engine.Step(); item.Release(); }
-                else if (button != null) { button.Press(); Engine.Step(); button.Release(); }
+                if (Push(g, true)) { Engine.Step(); Push(g, false); }
                 else Console.WriteLine(a[1] + " is no button");
                 break;
             case "down":
             case "up":
-                bool down = a[0] == "down";
-                var b = g.GetComponent<tk2dButton>();
-                var i = g.GetComponent<tk2dUIItem>();
-                if (b != null) { if (down) b.Press(); else b.Release(); }
-                else if (i != null) { if (down) i.Press(); else i.Release(); }
-                else Console.WriteLine(a[1] + " is no button");
+                if (!Push(g, a[0] == "down")) Console.WriteLine(a[1] + " is no button");
                 break;
             case "key":
                 var key = Enum.Parse<KeyCode>(a[1], true);
@@ -90,6 +82,16 @@ public static class Program
             default: Console.WriteLine("unknown command " + a[0]); return false;
         }
         return true;
+    }
+
+    // Presses or releases the object's tk2dUIItem or tk2dButton; false when it has neither.
+    static bool Push(GameObject g, bool down)
+    {
+        var item = g.GetComponent<tk2dUIItem>();
+        var button = g.GetComponent<tk2dButton>();
+        if (item != null) { if (down) item.Press(); else item.Release(); }
+        else if (button != null) { if (down) button.Press(); else button.Release(); }
+        return item != null || button != null;
     }
 
     static float F(string s) => float.Parse(s, Inv);

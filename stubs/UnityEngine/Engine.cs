@@ -87,7 +87,7 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
-            foreach (Component c in go.GetComponentsInChildrenAll())
+            foreach (Component c in TreeComponents(go))
             {
                 if (!ActiveBelow(c.gameObject, go)) continue;
                 if (!c.awoken) { if (nowActive && !go.asset && building == 0) Wake(c); }
@@ -102,12 +102,15 @@ namespace UnityEngine
             return true;
         }
 
-        static IEnumerable<Component> GetComponentsInChildrenAll(this GameObject go)
+        // The object and all its descendants, depth first, active or not.
+        static List<GameObject> Tree(GameObject go)
         {
-            foreach (Component c in go.components.ToArray()) yield return c;
-            foreach (Transform t in go.transform.children.ToArray())
-                foreach (Component c in t.gameObject.GetComponentsInChildrenAll()) yield return c;
+            List<GameObject> list = new List<GameObject> { go };
+            foreach (Transform t in go.transform.children) list.AddRange(Tree(t.gameObject));
+            return list;
         }
+
+        static Component[] TreeComponents(GameObject go) { return Tree(go).SelectMany(g => g.components).ToArray(); }
 
         internal static MethodInfo Method(Type t, string name)
         {
@@ -142,7 +145,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 if (go.activeInHierarchy)
-                    foreach (Component c in go.GetComponentsInChildrenAll()) if (c.awoken && c.isOn) Call(c, "OnDisable");
+                    foreach (Component c in TreeComponents(go)) if (c.awoken && c.isOn) Call(c, "OnDisable");
                 if (go.transform._parent != null) go.transform._parent.children.Remove(go.transform);
                 KillTree(go);
             }
@@ -154,16 +157,18 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
-        static void KillTree(GameObject go)
+        static void KillTree(GameObject root)
         {
-            go.destroyed = true;
-            scene.Remove(go);
-            foreach (Component c in go.components)
+            foreach (GameObject go in Tree(root))
             {
-                c.destroyed = true;
-                if (c is Renderer r && r._material != null) r._material.destroyed = true;
+                go.destroyed = true;
+                scene.Remove(go);
+                foreach (Component c in go.components)
+                {
+                    c.destroyed = true;
+                    if (c is Renderer r && r._material != null) r._material.destroyed = true;
+                }
             }
-            foreach (Transform t in go.transform.children) KillTree(t.gameObject);
         }
 
         // Clones the whole hierarchy; fields pointing inside the original point at the clones.
@@ -172,8 +177,7 @@ namespace UnityEngine
             GameObject root = original as GameObject ?? (original as Component)?.gameObject;
             if (root == null) return original.CloneShallow();
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            List<GameObject> gos = new List<GameObject>();
-            Gather(root, gos);
+            List<GameObject> gos = Tree(root);
             foreach (GameObject g in gos)
             {
                 map[g] = g.CloneShallow();
@@ -201,12 +205,6 @@ namespace UnityEngine
             if (building > 0) waiting.AddRange(made);
             else foreach (Component c in made) if (!c.destroyed && c.gameObject.activeInHierarchy) Wake(c);
             return map[original];
-        }
-
-        static void Gather(GameObject g, List<GameObject> list)
-        {
-            list.Add(g);
-            foreach (Transform t in g.transform.children) Gather(t.gameObject, list);
         }
 
         static void Repoint(object obj, Dictionary<Object, Object> map)

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -93,12 +92,7 @@ namespace UnityEngine
         // Calls the method on every component, public or private, with or without the value.
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (Component c in components.ToArray())
-            {
-                MethodInfo m = Engine.Method(c.GetType(), methodName);
-                if (m == null) continue;
-                m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null);
-            }
+            foreach (Component c in components.ToArray()) Engine.Call(c, methodName, value);
         }
 
         public static GameObject Find(string name) { return Engine.scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
