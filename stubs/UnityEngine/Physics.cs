@@ -79,12 +79,13 @@ namespace UnityEngine
         {
             BoxCollider[] boxes = Boxes();
             Vector3[][] corners = boxes.Select(b => b.Corners()).ToArray();
+            Rigidbody[] bodies = boxes.Select(b => b.attachedRigidbody).ToArray();
             Dictionary<(BoxCollider, BoxCollider), bool> now = new Dictionary<(BoxCollider, BoxCollider), bool>();
             for (int i = 0; i < boxes.Length; i++)
                 for (int j = i + 1; j < boxes.Length; j++)
                 {
                     BoxCollider a = boxes[i], b = boxes[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if ((ra == null && rb == null) || (object)ra == rb || !Overlap(corners[i], corners[j])) continue;
                     bool trigger = a.isTrigger || b.isTrigger, had = contacts.ContainsKey((a, b));
                     now[(a, b)] = trigger;
