@@ -145,7 +145,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 if (go.activeInHierarchy)
-                    foreach (Component c in TreeComponents(go)) if (c.awoken && c.isOn) Call(c, "OnDisable");
+                    foreach (Component c in TreeComponents(go)) if (c.awoken && c.isOn && c.gameObject.activeInHierarchy) Call(c, "OnDisable");
                 if (go.transform._parent != null) go.transform._parent.children.Remove(go.transform);
                 KillTree(go);
             }
