@@ -206,8 +206,7 @@ public static class Scenes
         c.rightLight = Mesh("rightLight", car, 1, 1.5f, -3.8f);
 
         var sc = car.AddComponent<SweepCar>();
-        var oc = car.AddComponent<OpenAndClose>();
-        oc.enabled = false; // the win menu shows as soon as the brushes are stowed
+        var oc = car.AddComponent<OpenAndClose>(); // at the end the cover opens and shuts, then the win shows
         car.AddComponent<HitOther02>();
 
         // Wheel visuals driven by wheelbang, one per wheel collider.
@@ -244,6 +243,7 @@ public static class Scenes
         oc.box_b = Obj("box_b", car, 0, 1.5f, -3.7f).transform;
         oc.hydraulicPressure = Obj("hydraulicPressure", car, 0, 2, -3).transform;
         oc.cover = Obj("cover", car, 0, 2.6f, 0).transform;
+        oc.coverMax_x = 60; oc.box_bMin_x = 45; oc.hydraulicPressureMax_x = 30; oc.hydraulicPressureMaxScale_z = 1.5f;
 
         // Body box (y 0.5..2.5, clear of the ground); CollectRubbishes tags it "CarBox".
         var box = Obj("box", car, 0, 1.5f, 0);
@@ -362,7 +362,7 @@ public static class Scenes
         go.AddComponent<tk2dTextMesh>();
         go.AddComponent<Go>();
 
-        // Stop menu (hides itself in Start); its toggle sends Hide.
+        // Stop menu (hides itself in Start); its switch, on while playing, shows it when turned off.
         var sm = Obj("stopMenu", ui, 0, 0, -1).AddComponent<StopMenu>();
         sm.continueButton = Item("stopContinue", sm.gameObject, null, null, 0, 1);
         sm.chooseButton = Item("stopChoose", sm.gameObject, null, null, 0, 0);
@@ -371,8 +371,8 @@ public static class Scenes
         sm.textSprite = Obj("stopText", sm.gameObject, 0, 3).AddComponent<tk2dSprite>();
         var sb = Obj("stopButton", ui, 7, 3);
         sm.stopButton = sb.AddComponent<tk2dUIToggleButton>();
-        sm.stopButton.sendMessageTarget = sm.gameObject;
-        sm.stopButton.SendMessageOnToggleMethodName = "Hide";
+        sm.stopButton.IsOn = true;
+        sm.stopButton.OnToggle += t => { if (t.IsOn) sm.Hide(); else sm.Show(); };
         sb.AddComponent<tk2dUIItem>();
         g.ui_pause = pausePrefab;
 

@@ -159,27 +159,32 @@ public class MenuTests
     }
 
     [Fact]
-    public void StopMenu_ShowContinueAndLeave()
+    public void StopSwitch_OpensMenu_ContinueClosesEveryTime_AndLeave()
     {
         Play.City();
         GameObject menu = Play.Find("stopMenu");
         Assert.False(menu.activeSelf);
-        Play.Do("send stopMenu Show", "wait 0.3");
-        Assert.True(menu.activeSelf && GameData.isStop);
-        Assert.Equal(Vector3.one, menu.transform.localScale);
+        for (int i = 0; i < 2; i++)
+        {
+            Play.Do("tap stopButton", "wait 0.3");
+            Assert.True(menu.activeSelf && GameData.isStop);
+            Assert.Equal(Vector3.one, menu.transform.localScale);
 
-        Play.Do("tap stopContinue");
+            Play.Do("tap stopContinue");
+            Assert.False(menu.activeSelf || GameData.isStop);
+            Assert.Equal(new Vector3(0, 0, 1), menu.transform.localScale);
+        }
+        Play.Do("tap stopButton", "tap stopButton"); // the switch itself closes it too
         Assert.False(menu.activeSelf || GameData.isStop);
-        Assert.Equal(new Vector3(0, 0, 1), menu.transform.localScale);
 
-        Play.Do("send stopMenu Show", "tap stopChoose");
+        Play.Do("tap stopButton", "tap stopChoose");
         Assert.Equal("LevelSelect", Scene);
         Play.City();
-        Play.Do("send stopMenu Show", "tap stopBack");
+        Play.Do("tap stopButton", "tap stopBack");
         Assert.Equal("Conver", Scene);
         Play.City();
         menu = Play.Find("stopMenu");
-        Play.Do("send stopMenu Show", "tap stopRetry");
+        Play.Do("tap stopButton", "tap stopRetry");
         Assert.Equal("City", Scene);
         Assert.True(menu == null && Play.Find("stopMenu") != null && !GameData.isStop);
     }

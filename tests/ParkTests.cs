@@ -12,11 +12,19 @@ public class ParkTests
         Play.Do("move car 0 0 7", "wait 0.1", "move car 0 0 17", "wait 0.1", "move car 0 0 27", "wait 0.1");
     }
 
-    // Runs until the win menu is up (brushes stowed after the parking settles) and started.
-    static void WaitForWin()
+    // Runs until the win menu is up (brushes stowed, cover opened and shut) and started; gives the
+    // widest cover angle seen on the way.
+    static float WaitForWin()
     {
-        for (int i = 0; i < 400 && Object.FindObjectsOfType<UI_Win>().Length == 0; i++) Engine.Step();
+        Transform cover = Play.Find("cover").transform;
+        float opened = 0;
+        for (int i = 0; i < 800 && Object.FindObjectsOfType<UI_Win>().Length == 0; i++)
+        {
+            Engine.Step();
+            opened = System.Math.Max(opened, cover.localEulerAngles.x);
+        }
         Engine.Step();
+        return opened;
     }
 
     // ---------- sweeping ----------
@@ -58,7 +66,8 @@ public class ParkTests
         Play.City(1);
         SweepAll();
         Play.Do("move car 0 0 50");
-        WaitForWin();
+        Assert.Equal(60f, WaitForWin(), 1); // the cover opened fully...
+        Assert.Equal(0f, Play.Find("cover").transform.localEulerAngles.x); // ...and shut before the menu
         Assert.Single(Object.FindObjectsOfType<UI_Win>());
         Assert.True(Gm.isWin);
         Assert.Equal(3, Gm.curLevelGainStarNum);
@@ -150,7 +159,7 @@ public class ParkTests
     {
         Play.City(1);
         SweepAll();
-        Play.Do("move car 0.45 0 50", "wait 8");
+        Play.Do("move car 0.45 0 50", "wait 12"); // a win would show within 10 s
         Assert.False(Gm.isWin);
         Assert.Empty(Object.FindObjectsOfType<UI_Win>());
     }

@@ -1,10 +1,12 @@
-// Replacement for 2D Toolkit's tk2dUIToggleButton: an on/off state flipped by its object's tk2dUIItem.
+// Replacement for 2D Toolkit's tk2dUIToggleButton: an on/off state flipped by its object's tk2dUIItem; OnToggle tells of each change.
+using System;
 using UnityEngine;
 
 public class tk2dUIToggleButton : MonoBehaviour
 {
     public GameObject sendMessageTarget;
     public string SendMessageOnToggleMethodName;
+    public event Action<tk2dUIToggleButton> OnToggle;
     bool isOn;
 
     public bool IsOn
@@ -16,6 +18,7 @@ public class tk2dUIToggleButton : MonoBehaviour
             isOn = value;
             if (sendMessageTarget && !string.IsNullOrEmpty(SendMessageOnToggleMethodName))
                 sendMessageTarget.SendMessage(SendMessageOnToggleMethodName, this);
+            OnToggle?.Invoke(this);
         }
     }
 }
