@@ -13,7 +13,6 @@ public static class GameData
 
     public static void Reset()
     {
-        isStop = false;
         MyGameManager.GetInstance().ResetGameData();
     }
 

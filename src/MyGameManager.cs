@@ -43,6 +43,7 @@ public class MyGameManager
         curLevelGainStarNum = 0;
         SliderTouchIsActive = true;
         IsComputeTime = true;
+        GameData.isStop = false;
     }
 
     public void GotoConverScene() { Application.LoadLevel("Conver"); }

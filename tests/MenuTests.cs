@@ -179,10 +179,12 @@ public class MenuTests
 
         Play.Do("tap stopButton", "tap stopChoose");
         Assert.Equal("LevelSelect", Scene);
-        Play.City();
+        Play.Do("tap level01", "wait 2.5"); // the next level is no longer stopped
+        Assert.False(GameData.isStop);
         Play.Do("tap stopButton", "tap stopBack");
         Assert.Equal("Conver", Scene);
-        Play.City();
+        Play.Do("tap start", "tap level01", "wait 2.5");
+        Assert.False(GameData.isStop);
         menu = Play.Find("stopMenu");
         Play.Do("tap stopButton", "tap stopRetry");
         Assert.Equal("City", Scene);
