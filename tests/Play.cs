@@ -19,7 +19,6 @@ static class Play
         gm.ResetGameData();
         gm.curLevel = 1;
         gm.isPC = false;
-        GameData.isStop = false;
         SDKManager.Instance().isPaid = false;
         Engine.HasQuit = false;
         Log = new StringWriter();
