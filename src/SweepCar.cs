@@ -198,6 +198,7 @@ public class SweepCar : MonoBehaviour {
         for (int i = 0; i < lights.Length; i++)
         {
             HOTween.Kill(lights[i].material);
+            lights[i].material.color = Color.gray;
         }
 
         // After the last target the win is shown instead of advancing. targetIndex counts from 1,
