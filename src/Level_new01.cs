@@ -18,9 +18,7 @@ public class Level_new01 : MonoBehaviour
 	void Awake () {
         string levelName = gameObject.name;
         // Throws if the name is shorter than two characters or its last two are not digits.
-        int index = int.Parse(levelName.Substring(levelName.Length - 2));
-
-        levelIndex = index;
+        levelIndex = int.Parse(levelName.Substring(levelName.Length - 2));
 
         levelIndexText.text = levelIndex.ToString();
 

@@ -12,8 +12,6 @@ public class Rubbish : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        Queue q = new Queue();
-
         gameObject.GetComponent<ConstantForce>().force = Vector3.down * 100f;
 
         mr = gameObject.GetComponent<MeshRenderer>();
