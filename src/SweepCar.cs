@@ -218,15 +218,15 @@ public class SweepCar : MonoBehaviour {
     }
 
     /// <summary>
-    /// Drives along bb.forward times num plus aa on x over 15 s and turns to bb's yaw over 3 s.
-    /// Both wait outSpeed + downSpeed so they start once the brushes are down. With 1 and 1 that is
-    /// a 2 s delay, and NotWork fires at 17 s.
+    /// Drives along target.forward times distance plus offset_x on x over 15 s and turns to
+    /// target's yaw over 3 s. Both wait outSpeed + downSpeed so they start once the brushes are
+    /// down. With 1 and 1 that is a 2 s delay, and NotWork fires at 17 s.
     /// </summary>
-    public void Test01(Transform bb,float num,float aa)
+    public void Test01(Transform target,float distance,float offset_x)
     {
         UI_Game.instance.sf.ChangeCameraByName("Camera2");
-        HOTween.To(transform, 15, new TweenParms().Prop("position", bb.forward.normalized * num + new Vector3(aa,0, 0), true).UpdateType(UpdateType.FixedUpdate).OnComplete(this.NotWork).Delay(outSpeed + downSpeed));
-        HOTween.To(transform, 3, new TweenParms().Prop("rotation", new Vector3(transform.rotation.eulerAngles.x, bb.rotation.eulerAngles.y, transform.rotation.eulerAngles.z)).UpdateType(UpdateType.FixedUpdate).Delay(outSpeed + downSpeed));
+        HOTween.To(transform, 15, new TweenParms().Prop("position", target.forward.normalized * distance + new Vector3(offset_x,0, 0), true).UpdateType(UpdateType.FixedUpdate).OnComplete(this.NotWork).Delay(outSpeed + downSpeed));
+        HOTween.To(transform, 3, new TweenParms().Prop("rotation", new Vector3(transform.rotation.eulerAngles.x, target.rotation.eulerAngles.y, transform.rotation.eulerAngles.z)).UpdateType(UpdateType.FixedUpdate).Delay(outSpeed + downSpeed));
 
         for (int i = 0, count = wheels.Length; i < count; i++)
         {
