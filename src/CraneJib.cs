@@ -35,14 +35,14 @@ public class CraneJib : MonoBehaviour
             mTransform.Rotate(Vector3.right * speed * Time.deltaTime * dir);
             
             // 角度限制
-            float xx = mTransform.localEulerAngles.x;
+            float rotation_x = mTransform.localEulerAngles.x;
             // Euler angles read back in 0 to 360, so values of 180 and above are mapped to
             // negative before clamping; 350 becomes -10 and clamps to the minimum 0.
             if (mTransform.localEulerAngles.x >= 180)
             {
-                xx = mTransform.localEulerAngles.x - 360;
+                rotation_x = mTransform.localEulerAngles.x - 360;
             }
-            mTransform.localEulerAngles = new Vector3(Mathf.Clamp(xx, minRotation_x, maxRotation_x),0,0);
+            mTransform.localEulerAngles = new Vector3(Mathf.Clamp(rotation_x, minRotation_x, maxRotation_x),0,0);
             // 旋转角度
             mTransform.localEulerAngles = new Vector3(mTransform.localEulerAngles.x, 0, 0);
          }

@@ -53,8 +53,8 @@ public class Level_new01 : MonoBehaviour
         }
         else
         {
-            int ii = PlayerPrefs.GetInt("level", 0);
-            if (ii >= levelIndex)
+            int unlockedLevel = PlayerPrefs.GetInt("level", 0);
+            if (unlockedLevel >= levelIndex)
             {
                 lockObj.transform.localScale = Vector3.zero;
             }
@@ -125,8 +125,8 @@ public class Level_new01 : MonoBehaviour
         {
             // Unlock state is read again here rather than kept from Start, so it reflects the
             // saved value at each enable.
-            int ii = PlayerPrefs.GetInt("level", 0);
-            if (ii >= levelIndex)
+            int unlockedLevel = PlayerPrefs.GetInt("level", 0);
+            if (unlockedLevel >= levelIndex)
             {
                 item.OnClick += PressLevelBtn;
                 isHaveBtnEvent = true;

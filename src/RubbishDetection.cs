@@ -15,7 +15,7 @@ public class RubbishDetection : MonoBehaviour {
     /// </summary>
     private Transform mTransform;
 
-    private BoxCollider bb;
+    private BoxCollider boxCollider;
 
     /// <summary>
     /// 箭头和物体是否显示
@@ -28,7 +28,7 @@ public class RubbishDetection : MonoBehaviour {
         mr = this.gameObject.GetComponent<MeshRenderer>();
         _color = mr.material.color;
 
-        bb = this.gameObject.GetComponent<BoxCollider>();
+        boxCollider = this.gameObject.GetComponent<BoxCollider>();
 
 
         // Fixes the tile's height at -0.07 whatever it was placed at.
@@ -57,7 +57,7 @@ public class RubbishDetection : MonoBehaviour {
             mr.material.color = _color;
             HOTween.To(mr.material, 2, new TweenParms().Prop("color", new Color(_color.r, _color.g, _color.b, 0)).OnComplete(DestorySelf));
             // Disabling the collider keeps the tile from triggering again while it fades.
-            bb.enabled = false;
+            boxCollider.enabled = false;
 
             // If the arrow pointed here, it moves on to the next tile still listed. When none are
             // left, it moves to the parking space at targets[0], which is then activated.

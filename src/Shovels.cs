@@ -39,31 +39,31 @@ public class Shovels : MonoBehaviour
         if (isActive)
         {
             // 角度限制
-            float xx = mTransform.localEulerAngles.z;
+            float oldRotation_z = mTransform.localEulerAngles.z;
             if (mTransform.localEulerAngles.z >= 180)
             {
-                xx = mTransform.localEulerAngles.z - 360;
+                oldRotation_z = mTransform.localEulerAngles.z - 360;
             }
             // 旋转
             mTransform.Rotate(Vector3.forward * speed * Time.deltaTime * dir);
             
 
-            float zz = mTransform.localEulerAngles.z;
+            float rotation_z = mTransform.localEulerAngles.z;
             if (mTransform.localEulerAngles.z >= 180)
             {
-                zz = mTransform.localEulerAngles.z - 360;
+                rotation_z = mTransform.localEulerAngles.z - 360;
             }
             // 旋转角度
-            mTransform.localEulerAngles = new Vector3(0, 90, Mathf.Clamp(zz, minRotation_z, maxRotation_z));
+            mTransform.localEulerAngles = new Vector3(0, 90, Mathf.Clamp(rotation_z, minRotation_z, maxRotation_z));
 
-            float zz2 = mTransform.localEulerAngles.z;
+            float newRotation_z = mTransform.localEulerAngles.z;
             if (mTransform.localEulerAngles.z >= 180)
             {
-                zz2 = mTransform.localEulerAngles.z - 360;
+                newRotation_z = mTransform.localEulerAngles.z - 360;
             }
 
             // 旋转角度
-            connectingShaft_2.localEulerAngles = new Vector3(connectingShaft_2.localEulerAngles.x - (zz2 - xx) * 0.6f, 0, 0);
+            connectingShaft_2.localEulerAngles = new Vector3(connectingShaft_2.localEulerAngles.x - (newRotation_z - oldRotation_z) * 0.6f, 0, 0);
 
             // The first shaft is moved before aiming, so LookAt uses its new position.
             connectingShaft_1.position = connectingShaft_1_Pos.position;

@@ -49,10 +49,10 @@ public class TrueParkingSpace : MonoBehaviour {
 				// 360 mean aligned.
 				float carAngle = Mathf.Abs (transform.eulerAngles.y - cube2.hitObject.transform.eulerAngles.y);
 				float geiDingAngel = Mathf.Abs (carAngle - 20f);
-				float xxx = Mathf.Abs (carAngle - 340f);
+				float angleFrom340 = Mathf.Abs (carAngle - 340f);
 				float bili = 0;
 				// True when carAngle is nearer 340 than 20, which means carAngle is 180 or more.
-				if (geiDingAngel >= xxx) {
+				if (geiDingAngel >= angleFrom340) {
 					// Stars by deviation: under 5 degrees either side gives 3 stars, and 5 to 12
 					// degrees or 348 to 355 degrees gives 2 stars. bili adds 0.3, 0.2 or 0.1 to
 					// the bar.

@@ -35,10 +35,10 @@ public class UI_Win : MonoBehaviour {
 		
 		// Progress rises by one only when the cleared level is at or past the stored value. A
 		// stored 5 with level 5 cleared becomes 6; replaying level 3 leaves 5.
-		int num1 = PlayerPrefs.GetInt("level",0);
-		if(MyGameManager.GetInstance().curLevel>=num1)
+		int unlockedLevel = PlayerPrefs.GetInt("level",0);
+		if(MyGameManager.GetInstance().curLevel>=unlockedLevel)
 		{
-			PlayerPrefs.SetInt("level",num1+1);
+			PlayerPrefs.SetInt("level",unlockedLevel+1);
 		}
 		if(PlayerPrefs.HasKey("showAd")){
 		}

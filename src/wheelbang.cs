@@ -12,14 +12,14 @@ public class wheelbang : MonoBehaviour{
 		// Get the Wheel collider's world pose values and use them to set the wheel's position and rotation
 		RaycastHit hit;
 		
-		Vector3 aux =CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
+		Vector3 wheelCenter =CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
 		// Casts down suspension plus radius. On a hit the wheel sits one radius above the contact;
 		// otherwise it hangs at full suspension.
-		if(PhysicsCast.Raycast(aux,-CorrespondingCollider.transform.up, out hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius,PhysicsCast.ColliderType.OnlyCollider))
+		if(PhysicsCast.Raycast(wheelCenter,-CorrespondingCollider.transform.up, out hit, CorrespondingCollider.suspensionDistance + CorrespondingCollider.radius,PhysicsCast.ColliderType.OnlyCollider))
 		{
 			transform.position = hit.point + CorrespondingCollider.transform.up * CorrespondingCollider.radius;
 		}else{
-			transform.position = aux-CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance;
+			transform.position = wheelCenter-CorrespondingCollider.transform.up * CorrespondingCollider.suspensionDistance;
 		}
 		
 		
