@@ -39,7 +39,7 @@ public class StopMenu : MonoBehaviour {
 	{
 		SDKManager.Instance().ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialHouseAd);
 		gameObject.SetActive(true);
-		transform.localScale = new Vector3 (1, 1, 1);
+		transform.localScale = Vector3.one;
 		GameData.isStop = true;
 		iTween.ScaleTo(gameObject, iTween.Hash("name","stopmenu","time",0.3,"x",1,"y",1,"EaseType","easeOutBack"));
 	}
